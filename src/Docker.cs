@@ -195,6 +195,17 @@ namespace Exam_Center
             excelHWND = AddWorksheetToExcelWorkbook(fileName, worksheetName, excelApp);
         }
 
+        public void dockIt_wordDocument(string fileName = "")
+        {
+            // if application is already running, do nothing 
+            if (hWndDocked != IntPtr.Zero)
+            {
+                return;
+            }
+
+            wordHWND = AddDocumentToWord(fileName, wordApp);
+        }
+
         /// <summary>
         /// Uses the same title lookup as makeItVisibleWord, with the caption set by
         /// AddWorksheetToExcelWorkbook. excelHWND is non-null only if dockIt_excelDocument returned
@@ -379,6 +390,14 @@ namespace Exam_Center
             // content.
             excelHWND.xlWorkbook.Save();
             return excelHWND;
+        }
+
+        public WordWindowInfo getDocument()
+        {
+            // Saves the candidate's document into the program's folder, where EvaluateWord reads
+            // it.
+            wordHWND.wordDoc.SaveAs2(Global.EXECDIR + Global.WORD_EVALUATIONDOC);
+            return wordHWND;
         }
 
         /// <summary>

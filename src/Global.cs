@@ -161,5 +161,12 @@ namespace Exam_Center
         public static List<SpecPapers> Specials { get; set; }
 
         public static PrivateFontCollection Pfc { get; set; }
+
+        /// <summary>
+        /// Exit codes are Error's codes under this name.
+        /// </summary>
+        public class ExitCode : Error
+        {
+        }
     }
 }

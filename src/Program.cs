@@ -12,7 +12,8 @@ namespace Exam_Center
     {
         /// <summary>
         /// Log writes go through a background queue, so entries reach logs/myapp.log (relative to
-        /// the working directory) only once this logger is disposed at the end of Main.
+        /// the working directory) only once this logger is disposed, which happens when the process
+        /// exits.
         /// </summary>
         public static readonly ILogger _logger = new LoggerConfiguration()
             .MinimumLevel.Verbose()
@@ -25,6 +26,7 @@ namespace Exam_Center
         [STAThread]
         private static int Main(string[] args)
         {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => (_logger as IDisposable)?.Dispose();
             bool showHelp = false;
             bool safeMode = false;
             string questionPaper = null;

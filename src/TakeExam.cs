@@ -83,6 +83,7 @@ namespace Exam_Center
             SplashForm.ShowSplashScreen("Exam content is being loaded, please wait...");
             // Loading Stuff
             InitializeComponent();
+            Application.AddMessageFilter(this);
             // The form stays hidden while the office copy is cloned and docked. It is shown only
             // when loading returns SUCCESS.
             this.Visible = false;
@@ -637,9 +638,8 @@ namespace Exam_Center
             else
             {
                 MessageBox.Show("Error in displaying Results. Closing test in 5 seconds");
-                // terminate runs on a thread-pool continuation after a 3000 ms delay, not on the
-                // UI thread.
-                Task.Run(()=> Thread.Sleep(3000)).ContinueWith(task=>terminate());
+                // After 5 seconds the program exits on the UI thread; closing this form cleans up.
+                Task.Run(()=> Thread.Sleep(5000)).ContinueWith(task=>Application.Exit(), TaskScheduler.FromCurrentSynchronizationContext());
             }
         }
         #endregion
