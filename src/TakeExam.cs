@@ -49,7 +49,7 @@ namespace Exam_Center
         readonly private string questionPaper;
         readonly private string answerPaper;
         readonly private string template;
-        private bool change = true;
+        private bool change = false;
         Font myFont; 
         #endregion
 

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ClosedXML.Excel;
+using NUnit.Framework;
+
+namespace Exam_Center.Tests
+{
+    /// <summary>
+    /// The Excel exam as Program starts it, ExcelStub, and the rules EvaluateExcel grades by.
+    /// </summary>
+    public class ExcelExamTests
+    {
+        private string folder;
+
+        [SetUp]
+        public void MakeFolder() => folder = Path.Combine(Path.GetTempPath(), "excel-exam-" + Guid.NewGuid());
+
+        [TearDown]
+        public void CloseWindows()
+        {
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                form.Dispose();
+            if (Directory.Exists(folder))
+                Directory.Delete(folder, true);
+        }
+
+        private static string[] Marks(Result result) =>
+            ((DataTable)Ui.Get<DataGridView>(result, "dgv_result").DataSource).Rows.Cast<DataRow>()
+                .Select(r => r["Result"] + ":" + r["Marks Obtained"]).ToArray();
+
+        [Test]
+        public void ExcelExam_StartsAndSubmitGradesTheAnswerWorkbook()
+        {
+            string[] papers = Papers.ExcelExam(folder);
+            var exam = new TakeExam(Global.EXCEL, papers[2], papers[1], papers[0], 600);
+            Assert.That(Ui.Get<List<Button>>(exam, "questionBox").Count, Is.EqualTo(3));
+            Assert.That(Ui.Get<TextBox>(exam, "lbl_currentQuestion").Text, Is.EqualTo("Make the heading bold"));
+
+            Ui.Get<Button>(exam, "btn_submit").PerformClick();
+
+            var result = Ui.OpenForm<Result>();
+            Assert.That(Marks(result), Is.EqualTo(new[] { "Correct:2", "Incorrect:0", "Correct:5" }));
+            Assert.That(Ui.Get<Label>(result, "lbl_marks").Text, Is.EqualTo("Marks : 7 / 10"));
+            Assert.That(papers.Where(File.Exists), Is.Empty);
+            Assert.That(File.Exists(Global.EXECDIR + Global.EXCEL_EVALUATIONSHEET), Is.False);
+        }
+
+        [Test]
+        public void ExcelStub_RegradesTheWorkingFolderAndShowsTheResult()
+        {
+            string[] papers = Papers.ExcelExam(folder);
+            File.Copy(papers[1], Global.EXECDIR + Global.EXCEL_EVALUATIONSHEET, true);
+            File.Copy(papers[0], Global.EXECDIR + Global.WORD_QUESTIONPAPER, true);
+            string before = Environment.CurrentDirectory;
+            string[] shown = null;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var result = Ui.OpenForm<Result>();
+                if (result == null || !result.Visible)
+                    return;
+                timer.Stop();
+                shown = Marks(result);
+                result.Close();
+            };
+            try
+            {
+                Environment.CurrentDirectory = Global.EXECDIR;
+                timer.Start();
+                new ExcelStub();
+            }
+            finally
+            {
+                timer.Dispose();
+                Environment.CurrentDirectory = before;
+                File.Delete(Global.EXECDIR + Global.EXCEL_EVALUATIONSHEET);
+                File.Delete(Global.EXECDIR + Global.WORD_QUESTIONPAPER);
+            }
+            Assert.That(shown, Is.EqualTo(new[] { "Correct:2", "Incorrect:0", "Correct:5" }));
+        }
+
+        /// <summary>
+        /// Grades the sheet against one question an operation; null when the evaluation fails.
+        /// </summary>
+        private static string[] Grade(params string[] operations)
+        {
+            Papers.Excel(Global.EXECDIR + Global.EXCEL_EVALUATIONSHEET, sheet =>
+            {
+                sheet.Cell("A1").Value = "Total";
+                sheet.Cell("A1").Style.Font.Bold = true;
+                sheet.Cell("A1").Style.Font.FontColor = XLColor.Red;
+                sheet.Cell("A1").Style.Alignment.Horizontal = XLAlignmentHorizontalValues.Center;
+                sheet.Cell("A1").Style.Border.OutsideBorder = XLBorderStyleValues.Dashed;
+                sheet.Cell("B1").Value = 10;
+            });
+            var questions = operations.Select((o, i) => "Question " + (i + 1)).ToList();
+            var marks = operations.Select(o => "1-1").ToList();
+            var operationList = operations.ToList();
+            var evaluator = new EvaluateExcel();
+            Assert.That(evaluator.initialize(ref questions, ref marks, ref operationList), Is.True);
+            if (!evaluator.evaluateAnswer())
+                return null;
+            return evaluator.ResultTable.Rows.Cast<DataRow>().Select(r => (string)r["Result"]).ToArray();
+        }
+
+        [Test]
+        public void EvaluateExcel_ChecksCellFormats()
+        {
+            Assert.That(Grade(
+                "bold|A1", "bold|B1", "bold`false|B1",
+                "halign`center|A1", "halign`left|A1",
+                "forecolor`red|A1", "forecolor`blue|A1",
+                "borderstyle`dash|A1", "borderwidth`thin|A1", "borderstyle`dash|B1",
+                "bold|A1:B1", "bold|Sheet1!A1",
+                "bold,italic`false|A1"), // both operations must pass
+                Is.EqualTo(new[]
+                {
+                    "Correct", "Incorrect", "Correct", "Correct", "Incorrect", "Correct", "Incorrect",
+                    "Correct", "Correct", "Incorrect", "Incorrect", "Correct", "Incorrect",
+                }));
+        }
+
+        [Test]
+        public void EvaluateExcel_FailsOnAMalformedQuestion()
+        {
+            Assert.That(Grade("bold|A1", "shadow|A1"), Is.Null);
+            Assert.That(Grade("bold A1"), Is.Null);
+            Assert.That(Grade("bold|Missing!A1"), Is.Null);
+        }
+    }
+}
