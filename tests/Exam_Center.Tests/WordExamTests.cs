@@ -141,6 +141,21 @@ namespace Exam_Center.Tests
         }
 
         [Test]
+        public void FailedEvaluation_SaysSoAndEndsTheExam()
+        {
+            Papers.Questions(papers[0], "x~Make the first paragraph bold~x~1-2~x~bold|Paragraph-0");
+            Start();
+            using (var boxes = new Ui.MessageBoxes("OK"))
+            {
+                Btn("btn_submit").PerformClick();
+                Assert.That(boxes.Shown, Is.EqualTo(new[] { "Error in displaying Results. Closing test in 5 seconds" }));
+            }
+            Assert.That(Ui.OpenForm<Result>(), Is.Null);
+            Assert.That(Ui.PumpUntil(() => exam.IsDisposed, 8000), Is.True);
+            Assert.That(papers.Where(File.Exists), Is.Empty);
+        }
+
+        [Test]
         public void Cancel_AsksAndYesDeletesTheExamFiles()
         {
             Start();
