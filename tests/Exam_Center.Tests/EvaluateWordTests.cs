@@ -17,20 +17,12 @@ namespace Exam_Center.Tests
         private static EvaluateWord evaluator;
 
         /// <summary>
-        /// Grades the document made of body against one question an operation, each worth
-        /// "1-1" unless marks are given; returns each question's result.
+        /// Grades the document made of body; see Ui.Grade.
         /// </summary>
         private static string[] Grade(string[] operations, string[] marks, params OpenXmlElement[] body)
         {
             Word(Global.EXECDIR + Global.WORD_EVALUATIONDOC, body);
-            var questions = operations.Select((o, i) => "Question " + (i + 1)).ToList();
-            var markList = (marks ?? operations.Select(o => "1-1").ToArray()).ToList();
-            var operationList = operations.ToList();
-            evaluator = new EvaluateWord();
-            Assert.That(evaluator.initialize(ref questions, ref markList, ref operationList), Is.True);
-            if (!evaluator.evaluateAnswer())
-                return null;
-            return evaluator.ResultTable.Rows.Cast<DataRow>().Select(r => (string)r["Result"]).ToArray();
+            return Ui.Grade(evaluator = new EvaluateWord(), operations, marks);
         }
 
         private static OpenXmlElement[] Letter() => new OpenXmlElement[]

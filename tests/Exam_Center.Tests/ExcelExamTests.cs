@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -22,15 +21,10 @@ namespace Exam_Center.Tests
         [TearDown]
         public void CloseWindows()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                form.Dispose();
+            Ui.DisposeForms();
             if (Directory.Exists(folder))
                 Directory.Delete(folder, true);
         }
-
-        private static string[] Marks(Result result) =>
-            ((DataTable)Ui.Get<DataGridView>(result, "dgv_result").DataSource).Rows.Cast<DataRow>()
-                .Select(r => r["Result"] + ":" + r["Marks Obtained"]).ToArray();
 
         [Test]
         public void ExcelExam_StartsAndSubmitGradesTheAnswerWorkbook()
@@ -43,7 +37,7 @@ namespace Exam_Center.Tests
             Ui.Get<Button>(exam, "btn_submit").PerformClick();
 
             var result = Ui.OpenForm<Result>();
-            Assert.That(Marks(result), Is.EqualTo(new[] { "Correct:2", "Incorrect:0", "Correct:5" }));
+            Assert.That(Ui.Marks(result), Is.EqualTo(new[] { "Correct:2", "Incorrect:0", "Correct:5" }));
             Assert.That(Ui.Get<Label>(result, "lbl_marks").Text, Is.EqualTo("Marks : 7 / 10"));
             Assert.That(papers.Where(File.Exists), Is.Empty);
             Assert.That(File.Exists(Global.EXECDIR + Global.EXCEL_EVALUATIONSHEET), Is.False);
@@ -64,7 +58,7 @@ namespace Exam_Center.Tests
                 if (result == null || !result.Visible)
                     return;
                 timer.Stop();
-                shown = Marks(result);
+                shown = Ui.Marks(result);
                 result.Close();
             };
             try
@@ -84,7 +78,7 @@ namespace Exam_Center.Tests
         }
 
         /// <summary>
-        /// Grades the sheet against one question an operation; null when the evaluation fails.
+        /// Grades the sheet; see Ui.Grade.
         /// </summary>
         private static string[] Grade(params string[] operations)
         {
@@ -97,14 +91,7 @@ namespace Exam_Center.Tests
                 sheet.Cell("A1").Style.Border.OutsideBorder = XLBorderStyleValues.Dashed;
                 sheet.Cell("B1").Value = 10;
             });
-            var questions = operations.Select((o, i) => "Question " + (i + 1)).ToList();
-            var marks = operations.Select(o => "1-1").ToList();
-            var operationList = operations.ToList();
-            var evaluator = new EvaluateExcel();
-            Assert.That(evaluator.initialize(ref questions, ref marks, ref operationList), Is.True);
-            if (!evaluator.evaluateAnswer())
-                return null;
-            return evaluator.ResultTable.Rows.Cast<DataRow>().Select(r => (string)r["Result"]).ToArray();
+            return Ui.Grade(new EvaluateExcel(), operations);
         }
 
         [Test]

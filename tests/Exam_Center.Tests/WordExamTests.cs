@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
@@ -30,8 +29,7 @@ namespace Exam_Center.Tests
         [TearDown]
         public void CloseWindows()
         {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
-                form.Dispose();
+            Ui.DisposeForms();
             Directory.Delete(folder, true);
         }
 
@@ -48,8 +46,7 @@ namespace Exam_Center.Tests
 
         private static void AssertMarks(Result result)
         {
-            var table = (DataTable)Ui.Get<DataGridView>(result, "dgv_result").DataSource;
-            Assert.That(table.Rows.Cast<DataRow>().Select(r => r["Result"] + ":" + r["Marks Obtained"]),
+            Assert.That(Ui.Marks(result),
                 Is.EqualTo(new[] { "Correct:2", "Incorrect:0", "Correct:4", "Incorrect:0" }));
             Assert.That(Ui.Get<Label>(result, "lbl_marks").Text, Is.EqualTo("Marks : 6 / 10"));
         }
