@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -52,6 +53,20 @@ namespace Exam_Center.Tests
             for (int i = 0; i < 300 && !done(); i++)
                 Thread.Sleep(200);
             return done();
+        }
+
+        // Ended: gone, or a zombie that its parent has not yet reaped.
+        private static bool Running(int pid)
+        {
+            try
+            {
+                string stat = File.ReadAllText("/proc/" + pid + "/stat");
+                return stat[stat.LastIndexOf(')') + 2] != 'Z';
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         [Test]
@@ -108,6 +123,39 @@ namespace Exam_Center.Tests
             {
                 foreach (var process in new[] { running, another }.Where(p => p != null && !p.HasExited))
                     process.Kill();
+            }
+        }
+
+        [Test]
+        public void SafeMode_EndsWordAndExcelWithTheirChildrenAndOpensTheExam()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "safe-" + Guid.NewGuid());
+            string[] papers = Papers.WordExam(folder);
+            var pids = new List<int>();
+            Process exam = null;
+            try
+            {
+                // A process named winword and one named excel, each with a child process.
+                foreach (string name in new[] { "winword", "excel" })
+                {
+                    string copy = Path.Combine(folder, name);
+                    File.Copy("/bin/bash", copy);
+                    var office = Process.Start(new ProcessStartInfo(copy, "-c \"sleep 300 & echo $!; wait\"")
+                        { UseShellExecute = false, RedirectStandardOutput = true });
+                    pids.Add(office.Id);
+                    pids.Add(int.Parse(office.StandardOutput.ReadLine()));
+                }
+
+                exam = Start(folder, "-x word -s -q \"" + papers[0] + "\" -a \"" + papers[1] + "\" -m \"" + papers[2] + "\"");
+                Assert.That(WaitFor(() => Windows("^Vallelio Office Test$").Length == 1), Is.True, "the exam opens");
+                Assert.That(pids.Where(Running), Is.Empty);
+            }
+            finally
+            {
+                foreach (int pid in pids.Where(Running))
+                    Process.GetProcessById(pid).Kill();
+                if (exam != null && !exam.HasExited)
+                    exam.Kill();
             }
         }
     }
