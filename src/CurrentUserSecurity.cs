@@ -54,9 +54,9 @@ namespace Exam_Center
             {
                 if (currentRule.AccessControlType.Equals(AccessControlType.Deny))
                 {
-                    // A rule counts only if it covers every requested bit. A deny of Write alone
-                    // does not block a Read|Write request.
-                    if ((currentRule.FileSystemRights & right) == right)
+                    // A deny counts if it covers any requested bit, so a deny of Write alone
+                    // blocks a Read|Write request.
+                    if ((currentRule.FileSystemRights & right) != 0)
                     {
                         if (currentRule.IsInherited)
                         {

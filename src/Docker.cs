@@ -129,8 +129,7 @@ namespace Exam_Center
             //Inserting the application window into the Panel
             hWndOriginalParent = SetParent(hWndDocked, form1.pnl_dock.Handle);
             // Maximised after reparenting; resizePanel then sets the exact panel size. The
-            // SizeChanged handler added next is never removed in this class, so every dock adds
-            // another one, each repeating the same MoveWindow.
+            // SizeChanged handler added next is removed again by undockIt.
             SendMessage(hWndDocked, WM_SYSCOMMAND, SC_MAXIMIZE, 0);
 
             //attaching event when the size of the panel is changed
@@ -258,7 +257,8 @@ namespace Exam_Center
 
             if (excelApp == null)
             {
-                excelApp = new Excel.Application();
+                // Kept in the field too, so undockIt quits it.
+                excelApp = this.excelApp = new Excel.Application();
                 if (excelApp == null)
                 {
                     MessageBox.Show("Error in opening Excel Application!", "Excel Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -337,7 +337,7 @@ namespace Exam_Center
             WordWindowInfo windowInfo = null;
             if (wordApp == null)
             {
-                wordApp = new Word.Application();
+                wordApp = this.wordApp = new Word.Application();
                 if (wordApp == null)
                 {
                     MessageBox.Show("Error in opening Word Application!", "WinWord Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -444,6 +444,7 @@ namespace Exam_Center
                 Program._logger.Error(e.ToString());
             }
 
+            form1.pnl_dock.SizeChanged -= new EventHandler(resizePanel);
             SetParent(hWndDocked, hWndOriginalParent);
             hWndDocked = IntPtr.Zero;
         }

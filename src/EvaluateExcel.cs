@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Linq;
 using ClosedXML.Excel;
 
@@ -175,7 +176,7 @@ namespace Exam_Center
                 case "merge":
                     return isBooleanValue(cell.IsMerged(), value);
                 case "fontsize":
-                    return double.TryParse(value, out double size) && style.Font.FontSize == size;
+                    return double.TryParse(value, NumberStyles.Float, CultureInfo.InvariantCulture, out double size) && style.Font.FontSize == size;
                 case "fontfamily":
                     return style.Font.FontName.ToLower().Equals(value);
                 case "forecolor":

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Reflection;
 using C = System.Convert;
 using S = System.String;
@@ -90,7 +91,8 @@ namespace Exam_Center
                         else
                         {
                             double doubleValue = -1.0F;
-                            double.TryParse(value_string, out doubleValue);
+                            if (!double.TryParse(value_string, out doubleValue))
+                                doubleValue = -1.0F;
 
                             if (doubleValue != -1.0F)
                                 page = value_string;
@@ -184,8 +186,10 @@ namespace Exam_Center
                                     // case set last to 1 and takes the single-search branch.
                                     if (last == wordDoc.Words.Count)
                                     {
+                                        // Find moves range onto each match, so each match is
+                                        // kept as its own copy.
                                         while (range.Find.Execute(value_string))
-                                            ranges.Add(range);
+                                            ranges.Add(wordDoc.Range(range.Start, range.End));
                                     }
                                     else if (last == 1)
                                     {
@@ -478,6 +482,9 @@ namespace Exam_Center
                 if (wordDoc != null)
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(wordDoc);
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(wordApp);
+                // Cleared so a later call starts a new Word instead of using the released one.
+                wordDoc = null;
+                wordApp = null;
                 Program._logger.Error(e.ToString());
                 throw new Exception("Can't open Answer file");
             }
@@ -599,7 +606,7 @@ namespace Exam_Center
                         switch (value.ToLower())
                         {
                             case "top":
-                                marginFloat = C.ToSingle(apply);
+                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.TopMargin == marginFloat)
@@ -607,7 +614,7 @@ namespace Exam_Center
                                 break;
 
                             case "bottom":
-                                marginFloat = C.ToSingle(apply);
+                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.BottomMargin == marginFloat)
@@ -615,7 +622,7 @@ namespace Exam_Center
                                 break;
 
                             case "left":
-                                marginFloat = C.ToSingle(apply);
+                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.LeftMargin == marginFloat)
@@ -623,7 +630,7 @@ namespace Exam_Center
                                 break;
 
                             case "right":
-                                marginFloat = C.ToSingle(apply);
+                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.RightMargin == marginFloat)
@@ -733,7 +740,7 @@ namespace Exam_Center
                 // example, "0.5" must equal 36 pt.
                 case "guttermargin":
                     borderPosition = wordDoc.PageSetup.Gutter;
-                    valueBorder = wordApp.InchesToPoints(float.Parse(value));
+                    valueBorder = wordApp.InchesToPoints(float.Parse(value, CultureInfo.InvariantCulture));
 
                     if (borderPosition != 9999999 && borderPosition == valueBorder)
                         isTrue = true;
@@ -900,7 +907,7 @@ namespace Exam_Center
                                         // to points (864). The value must parse as an integer for
                                         // int.Parse.
                                         double fontSize = headerFooter.Range.Font.Size;
-                                        valueBorder = wordApp.InchesToPoints(float.Parse(value));
+                                        valueBorder = wordApp.InchesToPoints(float.Parse(value, CultureInfo.InvariantCulture));
                                         int x = int.Parse(value);
 
                                         if (fontSize != 9999999 && (fontSize == valueBorder || x == fontSize))
@@ -944,7 +951,7 @@ namespace Exam_Center
                                     if (!headerFooter.IsHeader)
                                     {
                                         double fontSize = headerFooter.Range.Font.Size;
-                                        valueBorder = wordApp.InchesToPoints(float.Parse(value));
+                                        valueBorder = wordApp.InchesToPoints(float.Parse(value, CultureInfo.InvariantCulture));
                                         int x = int.Parse(value);
 
                                         if (fontSize != 9999999 && (fontSize == valueBorder || x == fontSize))

@@ -23,7 +23,7 @@ namespace Exam_Center
 
                 // loading data
                 excelPosition.Clear();
-                foreach (var d in csvData)
+                foreach (var d in csvData ?? new List<string>())
                 {
                     var vals = d.Split('~');
                     // Only lines with exactly six '~' fields are used. Fields 1, 3 and 5 keep the

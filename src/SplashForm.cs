@@ -6,12 +6,15 @@ namespace Exam_Center
     internal class SplashForm
     {
         private static SplashScreen splashForm;
+        // Set once the splash thread has shown the form, so CloseForm can reach it.
+        private static readonly ManualResetEvent shown = new ManualResetEvent(false);
 
         public static void ShowSplashScreen(string message)
         {
             // Make sure it’s only launched once.
             if (splashForm != null)
                 return;
+            shown.Reset();
             // Background, so the splash thread never keeps the process alive. Windows Forms needs
             // STA.
             Thread thread =
@@ -24,12 +27,14 @@ namespace Exam_Center
         private static void ShowForm(string message)
         {
             splashForm = new SplashScreen(message);
+            splashForm.Load += (s, e) => shown.Set();
             Application.Run(splashForm);
         }
 
         public static void CloseForm()
         {
-            // The form belongs to the splash thread, so Invoke closes it there.
+            // The form belongs to the splash thread, so Invoke closes it there once it is shown.
+            shown.WaitOne();
             splashForm.Invoke(new CloseDelegate(CloseFormInternal));
         }
 

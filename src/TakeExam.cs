@@ -253,10 +253,12 @@ namespace Exam_Center
                 pnl_questionPaper.Visible = true;
                 currentRow = 0;
                 lbl_questionNumber.Text = "Q#" + (currentRow + 1).ToString();
-                // If no line had six fields, questions is empty and this indexing throws
-                // ArgumentOutOfRangeException.
-                lbl_currentQuestion.Text = questions[currentRow];
-                setButtonColor(currentRow, ACTIVE);
+                // If no line had six fields, questions is empty and there is no question to show.
+                if (questions.Count > 0)
+                {
+                    lbl_currentQuestion.Text = questions[currentRow];
+                    setButtonColor(currentRow, ACTIVE);
+                }
                 // Starting with the unvisited grey means OLD restores grey until some question has
                 // been marked DONE.
                 previousBack = Color.LightGray; previousFore = Color.DarkGray;
@@ -358,8 +360,11 @@ namespace Exam_Center
                 pnl_questionPaper.Visible = true;
                 currentRow = 0;
                 lbl_questionNumber.Text = "Q#" + (currentRow + 1).ToString();
-                lbl_currentQuestion.Text = questions[currentRow];
-                setButtonColor(currentRow, ACTIVE);
+                if (questions.Count > 0)
+                {
+                    lbl_currentQuestion.Text = questions[currentRow];
+                    setButtonColor(currentRow, ACTIVE);
+                }
                 previousBack = Color.LightGray; previousFore = Color.DarkGray;
                 
                 exitCode = Utility.cloneWordDocument(out var newFileLocation, answerPaper, template, Path.GetTempPath(), true); // Creates copy of a template
@@ -536,6 +541,8 @@ namespace Exam_Center
                         MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     terminate();
+                    // Closing the form from here would ask again, so the program exits.
+                    Application.Exit();
                 }
             }
         }
@@ -688,6 +695,8 @@ namespace Exam_Center
                         MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     terminate();
+                    // Closing the form from here would ask again, so the program exits.
+                    Application.Exit();
                 }
             }
         }

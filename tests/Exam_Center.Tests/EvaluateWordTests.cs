@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;
 using NUnit.Framework;
@@ -52,6 +54,7 @@ namespace Exam_Center.Tests
                 "bold|Paragraph-(2n+1)*",       // 1 and 3 are bold, the cell "Score" is not
                 "italic|Word-exam",             // the first "exam" is italic
                 "italic|Word-Candidate",
+                "bold|Word-d*",                 // every match counts: the d of "today" is not bold
                 "bold`false|Table-t1r2",        // row 2 of table 1
                 "fontsize`10|Table-t1c2",       // column 2, Word's default size
                 "bold|Table-t1r1c1",
@@ -62,9 +65,21 @@ namespace Exam_Center.Tests
             }, null, Letter());
             Assert.That(results, Is.EqualTo(new[]
             {
-                "Correct", "Incorrect", "Correct", "Incorrect", "Correct", "Correct", "Incorrect",
-                "Correct", "Correct", "Incorrect", "Incorrect",
+                "Correct", "Incorrect", "Correct", "Incorrect", "Incorrect", "Correct", "Correct",
+                "Incorrect", "Correct", "Correct", "Incorrect", "Incorrect",
             }));
+
+            // Inches are read the same where ',' is the decimal separator.
+            var culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.That(Grade(new[] { "pagemargin`top|Page-1.0" }, null, Letter()), Is.EqualTo(new[] { "Correct" }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Test]

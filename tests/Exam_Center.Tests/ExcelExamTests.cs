@@ -47,6 +47,16 @@ namespace Exam_Center.Tests
         public void ExcelStub_RegradesTheWorkingFolderAndShowsTheResult()
         {
             string[] papers = Papers.ExcelExam(folder);
+            // An unreadable question paper grades nothing.
+            string question = papers[0] + ".unreadable";
+            File.WriteAllText(question, "not a document");
+            Assert.That(Regrade(new[] { question, papers[1] }), Is.EqualTo(new string[0]));
+
+            Assert.That(Regrade(papers), Is.EqualTo(new[] { "Correct:2", "Incorrect:0", "Correct:5" }));
+        }
+
+        private static string[] Regrade(string[] papers)
+        {
             File.Copy(papers[1], Global.EXECDIR + Global.EXCEL_EVALUATIONSHEET, true);
             File.Copy(papers[0], Global.EXECDIR + Global.WORD_QUESTIONPAPER, true);
             string before = Environment.CurrentDirectory;
@@ -59,7 +69,7 @@ namespace Exam_Center.Tests
                     return;
                 timer.Stop();
                 shown = Ui.Marks(result);
-                result.Close();
+                result.Dispose();
             };
             try
             {
@@ -74,7 +84,7 @@ namespace Exam_Center.Tests
                 File.Delete(Global.EXECDIR + Global.EXCEL_EVALUATIONSHEET);
                 File.Delete(Global.EXECDIR + Global.WORD_QUESTIONPAPER);
             }
-            Assert.That(shown, Is.EqualTo(new[] { "Correct:2", "Incorrect:0", "Correct:5" }));
+            return shown;
         }
 
         /// <summary>

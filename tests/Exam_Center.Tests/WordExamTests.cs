@@ -54,6 +54,10 @@ namespace Exam_Center.Tests
         [Test]
         public void Start_ShowsOneButtonAQuestionTheFirstQuestionAndTheCountdown()
         {
+            // Closed before the splash thread has shown it.
+            SplashForm.ShowSplashScreen("Loading");
+            SplashForm.CloseForm();
+
             Start(90);
             Assert.That(exam.Visible, Is.True);
             Assert.That(Ui.Get<System.Collections.Generic.List<Button>>(exam, "questionBox").Select(b => b.Text),
@@ -170,6 +174,27 @@ namespace Exam_Center.Tests
                 Assert.That(boxes.Shown, Is.EqualTo(new[] { "Do you really want to cancel the test?" }));
             }
             Assert.That(papers.Where(File.Exists), Is.Empty);
+
+            // The close button asks the same and ends the exam (the Quit item runs the same lines).
+            papers = Papers.WordExam(folder);
+            Start();
+            using (new Ui.MessageBoxes("Yes"))
+                typeof(TakeExam).GetMethod("btn_close_Click", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                    .Invoke(exam, new object[] { null, EventArgs.Empty });
+            // Takes the quit message that Exit posts, which would otherwise end the next test's
+            // message box at once.
+            Ui.Pump(500);
+            Assert.That(exam.IsDisposed, Is.True);
+            Assert.That(papers.Where(File.Exists), Is.Empty);
+        }
+
+        [Test]
+        public void PaperWithoutQuestions_OpensTheExamWithNoQuestion()
+        {
+            Papers.Questions(papers[0], "Make the title bold");
+            Start();
+            Assert.That(exam.Visible, Is.True);
+            Assert.That(Ui.Get<System.Collections.Generic.List<Button>>(exam, "questionBox"), Is.Empty);
         }
 
         [Test]
