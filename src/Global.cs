@@ -98,7 +98,7 @@ namespace Exam_Center
         // server details
         private static readonly string SERVERNAME = "https://examserver.example/";
 
-        public static string SERVERNAME1
+        public static string ServerName
         {
             get { return SERVERNAME; }
         }

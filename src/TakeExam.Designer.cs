@@ -194,7 +194,7 @@ namespace Exam_Center
             this.lbl_timer.TabIndex = 3;
             this.lbl_timer.Text = "Timer : ";
             this.lbl_timer.Visible = false;
-            this.lbl_timer.Click += new System.EventHandler(this.label1_Click);
+            this.lbl_timer.Click += new System.EventHandler(this.lbl_timer_Click);
             // 
             // myTimer
             // 
@@ -221,8 +221,8 @@ namespace Exam_Center
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Vallelio Office Test";
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
-            this.ResizeEnd += new System.EventHandler(this.Form1_ResizeEnd);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.TakeExam_FormClosing);
+            this.ResizeEnd += new System.EventHandler(this.TakeExam_ResizeEnd);
             this.Resize += new System.EventHandler(this.TakeExam_Resize);
             this.panel1.ResumeLayout(false);
             this.pnl_question.ResumeLayout(false);

@@ -116,7 +116,7 @@ namespace Exam_Center
 
             // Reveals the exam panels, shows the docked application and starts the one-second
             // countdown.
-            button3_Click(null, null);
+            startExam(null, null);
             if (this.WindowState != FormWindowState.Maximized)
             {
                 this.WindowState = FormWindowState.Maximized;
@@ -461,7 +461,7 @@ namespace Exam_Center
         /// <summary>
         /// Docking resize failures are logged and swallowed so a resize never ends the exam.
         /// </summary>
-        private void Form1_ResizeEnd(object sender, EventArgs e)
+        private void TakeExam_ResizeEnd(object sender, EventArgs e)
         {
             try
             {
@@ -501,7 +501,7 @@ namespace Exam_Center
         /// Only a user close asks for confirmation, and "No" keeps the exam open. Closes from code
         /// or other reasons clean up without asking.
         /// </summary>
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void TakeExam_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)
             {
@@ -651,7 +651,7 @@ namespace Exam_Center
         }
         #endregion
 
-        private void button3_Click(object sender, EventArgs e)
+        private void startExam(object sender, EventArgs e)
         {
             pnl_questionPaper.Visible = true;
             lbl_timer.Visible = true;
@@ -799,7 +799,7 @@ namespace Exam_Center
             WM_KEYDOWN = 0x100
         }
 
-        private void label1_Click(object sender, EventArgs e)
+        private void lbl_timer_Click(object sender, EventArgs e)
         {
 
         }

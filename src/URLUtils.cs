@@ -5,7 +5,7 @@ namespace Exam_Center
 {
     public class URLUtils
     {
-        private static readonly Uri BASEURI = new Uri(Global.SERVERNAME1);
+        private static readonly Uri BASEURI = new Uri(Global.ServerName);
 
         public static string GetFileNameFromUrl(string url)
         {
