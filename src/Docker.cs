@@ -54,9 +54,9 @@ namespace Exam_Center
         public Docker(TakeExam _form, int application)
         {
             form1 = _form;
-            // 2415 selects Word and 52535 selects Excel; any other value starts neither, leaving
-            // both application fields null.
-            if (application == 2415)
+            // Global.WORD selects Word and Global.EXCEL selects Excel; any other value starts
+            // neither, leaving both application fields null.
+            if (application == Global.WORD)
             {
                 try
                 {
@@ -78,7 +78,7 @@ namespace Exam_Center
                 }
             }
 
-            if (application == 52535)
+            if (application == Global.EXCEL)
             {
                 try
                 {

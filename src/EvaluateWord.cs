@@ -136,8 +136,8 @@ namespace Exam_Center
                         // ranges were already collected.
                         if (!(operate[0].Contains("Word") || operate[0].Contains("Paragraph") || operate[0].Contains("Table") || operate[0].Contains("Header") || operate[0].Contains("Footer") || operate[0].Contains("Document")))
                         {
-                            Program._logger.Debug("Incorrect Question Format. Check the question number : " + (i + 1), 9345);
-                            Error.handleError(-1);
+                            Program._logger.Debug("Incorrect Question Format. Check the question number : " + (i + 1), Error.ERROR);
+                            Error.handleError(Error.TERMINATE);
                         }
                         else
                         {
@@ -342,8 +342,8 @@ namespace Exam_Center
                                 }
                                 else
                                 {
-                                    Program._logger.Debug("Incorrect Question Format. Check the question number : " + (i + 1), 9345);
-                                    Error.handleError(-1);
+                                    Program._logger.Debug("Incorrect Question Format. Check the question number : " + (i + 1), Error.ERROR);
+                                    Error.handleError(Error.TERMINATE);
                                 }
                             }
                             else if (operate[0].Contains("Footer"))
@@ -355,8 +355,8 @@ namespace Exam_Center
                                 }
                                 else
                                 {
-                                    Program._logger.Debug("Incorrect Question Format. Check the question number : " + (i + 1), 9345);
-                                    Error.handleError(-1);
+                                    Program._logger.Debug("Incorrect Question Format. Check the question number : " + (i + 1), Error.ERROR);
+                                    Error.handleError(Error.TERMINATE);
                                 }
                             }
                             else if (operate[0].Contains("Document"))

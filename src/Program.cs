@@ -40,7 +40,7 @@ namespace Exam_Center
 
             _logger.Information("Starting application");
             var p = new OptionSet() {
-                {"x|appType=", "word | excel", (v) => appType = v.ToUpper().Equals("WORD") ? 2415 : v.ToUpper().Equals("EXCEL") ? 52535 : -1},
+                {"x|appType=", "word | excel", (v) => appType = v.ToUpper().Equals("WORD") ? Global.WORD : v.ToUpper().Equals("EXCEL") ? Global.EXCEL : -1},
                 {"q|question=", "Absolute path to question paper. Wrap the entire location in double quotes to avoid pitfalls", (v) => questionPaper = v},
                 {"a|answer=", "Absolute path to answer paper. Wrap the entire location in double quotes to avoid pitfalls", (v) => answerPaper = v},
                 {"m|modal=", "Absolute path to template. Wrap the entire location in double quotes to avoid pitfalls", (v) => template= v},

@@ -42,8 +42,8 @@ namespace Exam_Center
         private const int PENDING = 13;
         private const int OLD = 14;
 
-        private const int APP_EXCEL = 52535;
-        private const int APP_WORD = 2415;
+        private const int APP_EXCEL = Global.EXCEL;
+        private const int APP_WORD = Global.WORD;
         
         #region Change-Related
         readonly private string questionPaper;
@@ -205,7 +205,7 @@ namespace Exam_Center
                 if (tests == null)
                 {
                     MessageBox.Show("Could not load the contents of question paper");
-                    Error.handleError(-1);
+                    Error.handleError(Error.TERMINATE);
                 }
                 // Clears the Lists
                 questions.Clear();
@@ -315,7 +315,7 @@ namespace Exam_Center
                 List<string> tests = Utility.getWordContents(questionPaper, false);
                 if (tests == null)
                 {
-                    Error.handleError(-1);
+                    Error.handleError(Error.TERMINATE);
                 }
                 // Clears the Lists
                 questions.Clear();
