@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Reflection;
-using C = System.Convert;
-using S = System.String;
 
 namespace Exam_Center
 {
@@ -173,7 +171,7 @@ namespace Exam_Center
                                             }
                                             last = -1;
                                         }
-                                        else { position[f] = position[f].Replace("*", S.Empty); }
+                                        else { position[f] = position[f].Replace("*", String.Empty); }
                                     }
                                     else
                                         last = 1;
@@ -489,10 +487,6 @@ namespace Exam_Center
                 throw new Exception("Can't open Answer file");
             }
 
-            questions = new List<string>();
-            marks = new List<string>();
-            operations = new List<string>();
-
             // These fields now refer to the caller's lists rather than copies, so later changes to
             // those lists are seen here.
             questions = _questions;
@@ -606,7 +600,7 @@ namespace Exam_Center
                         switch (value.ToLower())
                         {
                             case "top":
-                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
+                                marginFloat = Convert.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.TopMargin == marginFloat)
@@ -614,7 +608,7 @@ namespace Exam_Center
                                 break;
 
                             case "bottom":
-                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
+                                marginFloat = Convert.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.BottomMargin == marginFloat)
@@ -622,7 +616,7 @@ namespace Exam_Center
                                 break;
 
                             case "left":
-                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
+                                marginFloat = Convert.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.LeftMargin == marginFloat)
@@ -630,7 +624,7 @@ namespace Exam_Center
                                 break;
 
                             case "right":
-                                marginFloat = C.ToSingle(apply, CultureInfo.InvariantCulture);
+                                marginFloat = Convert.ToSingle(apply, CultureInfo.InvariantCulture);
                                 marginFloat = wordApp.InchesToPoints(marginFloat);
 
                                 if (wordDoc.PageSetup.RightMargin == marginFloat)

@@ -104,7 +104,7 @@ namespace Exam_Center
             SplashForm.CloseForm();
             if (r == Global.ExitCode.SUCCESS)
             {
-                toolTip.Show("Change font if you are unable to read certain English Words", (IWin32Window) btn_fontChange);
+                toolTip.Show("Change font if you are unable to read certain English Words", btn_fontChange);
                 this.Show();
                 Activate();
                 pnl_questionPaper.Visible = false;
@@ -602,11 +602,11 @@ namespace Exam_Center
             time = 600;
             if (application == APP_EXCEL)
             {
-                var cannotBeDeleted = dock.getSheet().xlWorkbook;
+                dock.getSheet();
             }
             else if (application == APP_WORD)
             {
-                var cannotBeDeleted = dock.getDocument().wordDoc;
+                dock.getDocument();
             }
 
             dock.undockIt();
